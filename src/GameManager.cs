@@ -494,6 +494,9 @@ public class GameManager : MonoBehaviour
         Debug.Log($"Match = {match}");
         Debug.Log($"Mistakes = {error}");
 
+        // Clearing the order ends the OrderTimer loop and disables OrderChech. It comes before the
+        // panel closes, so the reopen button stays hidden once the order is served.
+        currentOrder = null;
         bots[0].Leave();
         ShowOrderPanel(false);
 
@@ -555,8 +558,6 @@ public class GameManager : MonoBehaviour
         }
 
         AddMoney(moneyAmount);
-        // Clearing the order ends the OrderTimer loop and disables OrderChech.
-        currentOrder = null;
     }
     #endregion
 

@@ -35,11 +35,13 @@ public class TestAds : MonoBehaviour
     {
         loadingPanel.SetActive(true);
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
+        GBNCloud.AddOnLoadListener(OnLoad);
     }
 
     private void OnDisable()
     {
         GBNHZinit.RemoveOnLoadListener(OnAdsLoad);
+        GBNCloud.RemoveOnLoadListener(OnLoad);
     }
 
     /// <summary>
@@ -50,7 +52,10 @@ public class TestAds : MonoBehaviour
     {
         charText.text += !ok ? "Не загружены данные по Crosspromo и Youtube\n" : "Загружены данные по Crosspromo и Youtube\n";
         adsLoaded = true;
-        loadingPanel.SetActive(false);
+        if (balanceLoaded)
+        {
+            loadingPanel.SetActive(false);
+        }
     }
 
     /// <summary>
