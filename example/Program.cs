@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    public const string Usage = "commands: OBJECT METHOD [ARG] | look OBJECT | wait SECONDS | show";
+    private const string Usage = "commands: OBJECT METHOD [ARG] | look OBJECT | wait SECONDS | show";
 
     public static void Main(string[] args)
     {
