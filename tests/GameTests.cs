@@ -83,7 +83,7 @@ public class GameTests : Play
         GameManager.Money = 25;
         Do("GameManager ButtonUse");
         Assert.Equal((1, "15"), (OnTray("Drink0Tray"), TextOf("Money")));
-        Assert.Contains("GBNFlurry: event \"Buy Item\"\nAudio: Buy", Printed.Replace("\r", ""));
+        Assert.Contains("GBNFlurry: event \"Buy Item\"\nAudio: Buy", Printed);
         Do("look IceCreamFormShop");
         Assert.Equal(3, OnTray("IceCreamFormTray"));
         Assert.False(Shown("UseButton"));
@@ -126,7 +126,7 @@ public class GameTests : Play
         Do("wait 2.2", "look IceCreamForm(Clone)", "GameManager ButtonHand", "look CounterTray", "GameManager ButtonHand");
         game.currentOrder.Cream = "IceCreamForm";
         Do("look Counter", "GameManager ButtonUse");
-        Assert.Contains("Match = 1\nMistakes = 1\nThe customer leaves", Printed.Replace("\r", ""));
+        Assert.Contains("Match = 1\nMistakes = 1\nThe customer leaves", Printed);
         Assert.Equal((0, "10", "Close"), (OnTray("CounterTray"), TextOf("Money"), Get<Animator>("OrderPanel").state));
         Assert.Null(game.currentOrder);
         Assert.False(Shown("ShowOrderButton"));
@@ -142,7 +142,7 @@ public class GameTests : Play
         Do("wait 2.2", "look IceCreamFormTrayPlace1", "GameManager ButtonHand", "look ClientTable", "GameManager ButtonHand");
         Assert.NotNull(game.currentOrder);
         Do("look IceCreamFormTrayPlace1", "GameManager ButtonHand", "look ClientTable", "GameManager ButtonHand");
-        Assert.Contains("Mistakes = 2\nThe customer leaves", Printed.Replace("\r", ""));
+        Assert.Contains("Mistakes = 2\nThe customer leaves", Printed);
         Assert.Equal(0, OnTray("ClientTable"));
         Assert.Null(game.currentOrder);
     }

@@ -66,7 +66,7 @@ public class MenuTests : Play
         Assert.Contains("OpenURL: https://policy01.example/privacy-policy", Printed);
         Application.companyName = "Unlisted";
         Do("Policy OpenPolicy");
-        Assert.EndsWith("OpenURL: \n", Printed.Replace("\r", ""));
+        Assert.EndsWith("OpenURL: \n", Printed);
         Get<GBNHZinit>("GBNHZinit").urlPolicy = "https://configured.example/policy";
         Do("Policy OpenPolicy");
         Assert.Contains("OpenURL: https://configured.example/policy", Printed);

@@ -22,7 +22,7 @@ public abstract class Play
 
     protected string Printed
     {
-        get { return output.ToString(); }
+        get { return output.ToString().Replace("\r", ""); }
     }
 
     protected static void Do(params string[] commands)
