@@ -72,11 +72,15 @@ public class GBNHZshowReward : MonoBehaviour
 			{
 
 				PauseOff();
-				GetReward();
 
 				GameManager.Instance.joy1.ResetJoy();
 				GameManager.Instance.joy2.ResetJoy();
 
+			}
+			// Only a video watched to its end gives the reward; a closed or skipped one does not.
+			if (adState.Equals("incentivized_result_complete"))
+			{
+				GetReward();
 			}
 			if (adState.Equals("click"))
 			{
@@ -159,6 +163,7 @@ public class GBNHZshowReward : MonoBehaviour
 			
 		btn.GetComponent<GBNHZbtnReward>().EndLoading();
 		Destroy(this.gameObject);		
+		return;
 
 		}
 

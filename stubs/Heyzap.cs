@@ -1,6 +1,7 @@
 // Stand-in for the Heyzap ads SDK's rewarded video (HZIncentivizedAd), and for the Fyber SDK's
 // namespace, which BtnUrl names and nothing calls. No ad network is reachable here: a fetched ad is
-// available, and showing it prints one line between the "show" and "hide" that a real ad sends.
+// available, and showing it prints one line between the "show" and "hide" that a real ad sends,
+// reporting the video complete unless the viewer (a test's own call) skips it.
 using System;
 using UnityEngine;
 
@@ -12,6 +13,9 @@ namespace Heyzap
 
         private static AdDisplayListener listener;
         private static bool fetched;
+
+        /// <summary>Set by a test: the viewer closes the next video before its end.</summary>
+        public static bool viewerSkips;
 
         public static void SetDisplayListener(AdDisplayListener displayListener)
         {
@@ -33,6 +37,8 @@ namespace Heyzap
             fetched = false;
             listener?.Invoke("show", "");
             Console.WriteLine($"Heyzap: rewarded video plays (time scale {Time.timeScale}, volume {AudioListener.volume})");
+            listener?.Invoke(viewerSkips ? "incentivized_result_incomplete" : "incentivized_result_complete", "");
+            viewerSkips = false;
             listener?.Invoke("hide", "");
         }
     }

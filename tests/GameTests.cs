@@ -233,6 +233,9 @@ public class GameTests : Play
         Assert.Equal(("100", 1f, 1f), (TextOf("Money"), Time.timeScale, AudioListener.volume));
         Assert.False(Shown("RewardLoading"));
         Assert.False(Shown("RewardLoader(Clone)"));
+        Heyzap.HZIncentivizedAd.viewerSkips = true;
+        Do("RewardButton OnClick", "wait 2");
+        Assert.Equal(("100", 1f), (TextOf("Money"), Time.timeScale));
     }
 
     [Fact]
