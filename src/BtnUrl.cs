@@ -11,7 +11,7 @@ public class BtnUrl : MonoBehaviour {
 		string url = GBNHZinit.GetUrlPolicy();
 
 		// Any configured URL under 10 characters is replaced from the table below. Spaces are
-		// stripped from the company name first, so "Brine Lix" matches "DorsaTix". An unlisted
+		// stripped from the company name first, so "Dorsa Tix" matches "DorsaTix". An unlisted
 		// company keeps the URL as returned.
 		if(url.Length<10)
 		{
@@ -114,7 +114,7 @@ public class BtnUrl : MonoBehaviour {
 			// Here the company name is compared as is, without stripping spaces as the other
 			// checks do. Every other company gets the Play Store market link, which opens the
 			// store app for this bundle.
-			if(Application.companyName!="ValnoNix"&&Application.companyName!="ValnoNix")
+			if(Application.companyName!="ValnoNix")
 			{				
 				Application.OpenURL("market://details?id="+Application.bundleIdentifier);
 			}
