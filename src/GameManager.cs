@@ -428,7 +428,7 @@ public class GameManager : MonoBehaviour
             Instantiate(floatingTextPrefab, floatingTextSpawnpoint).GetComponent<FloatingText>();
 
         floatingText.transform.localPosition = Vector3.zero;
-        floatingText.transform.localScale = new Vector3(1, 1, 1);
+        floatingText.transform.localScale = Vector3.one;
         floatingText.isRed = amount <= 0;
         floatingText.text = amount.ToString();
         

@@ -19,6 +19,7 @@ namespace UnityEngine
 
         public static readonly Vector3 zero = new Vector3(0, 0, 0);
         public static readonly Vector3 up = new Vector3(0, 1, 0);
+        public static readonly Vector3 one = new Vector3(1, 1, 1);
 
         public float magnitude
         {
